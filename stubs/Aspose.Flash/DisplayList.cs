@@ -73,7 +73,6 @@ namespace Aspose.Flash.DisplayList
         internal override void WriteBody(BitWriter writer)
         {
             writer.UI16(SpriteId);
-            writer.UI16(tags.FindAll(tag => tag.Code == 1).Count);
             BitWriter.WriteTags(writer, tags);
         }
     }

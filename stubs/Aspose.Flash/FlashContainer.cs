@@ -64,7 +64,6 @@ namespace Aspose.Flash
             BitWriter movie = new BitWriter();
             FrameSize.Write(movie);
             movie.UI16((int)Math.Round(FrameRate * 256));
-            movie.UI16(tags.FindAll(tag => tag.Code == 1).Count);
             BitWriter.WriteTags(movie, tags);
             byte[] body = movie.ToArray();
 
@@ -241,9 +240,10 @@ namespace Aspose.Flash
             return stream.ToArray();
         }
 
-        // Writes each tag's header and body, then End
+        // Writes the frame count, each tag's header and body, then End
         internal static void WriteTags(BitWriter writer, List<Tag> tags)
         {
+            writer.UI16(tags.FindAll(tag => tag.Code == 1).Count);
             foreach (Tag tag in tags)
             {
                 byte[] body = tag.Body();
