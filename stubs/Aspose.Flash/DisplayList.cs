@@ -8,13 +8,7 @@ namespace Aspose.Flash.DisplayList
     public enum PlaceType
     {
         New = 0,
-        NewElement = New,
-        Add = New,
-        NEW = New,
-        Modify = 1,
-        Reference = Modify,
-        Move = Modify,
-        UPDATE = Modify
+        Modify = 1
     }
 
     // PlaceObject2, tag 26

@@ -56,7 +56,7 @@ namespace VBSample1.Aspose.Flash.Demos
 			// create a sprite with a square inside
 			DefineSprite squareSprite = new DefineSprite(flash.NewIdentifier());
 			PlaceObject2 placeObject = new PlaceObject2(squareShape.ShapeId, 1);
-			placeObject.CharacterType = PlaceType.Add;
+			placeObject.CharacterType = PlaceType.New;
 			placeObject.TransformMatrix = new Matrix();
 			squareSprite.Add(placeObject);
 			squareSprite.Add(new ShowFrame());
@@ -64,7 +64,7 @@ namespace VBSample1.Aspose.Flash.Demos
 
 			// place the sprite
 			placeObject = new PlaceObject2(squareSprite.SpriteId, 1);
-			placeObject.CharacterType = PlaceType.Add;
+			placeObject.CharacterType = PlaceType.New;
 
 			Matrix matrix;
 			matrix = new Matrix(2000, 2000);
@@ -76,7 +76,7 @@ namespace VBSample1.Aspose.Flash.Demos
 			for (int i = 2; i <= 50; i += 1)
 			{
 				placeObject = new PlaceObject2(0, 1);
-				placeObject.CharacterType = PlaceType.Move;
+				placeObject.CharacterType = PlaceType.Modify;
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
 					(int)Math.Round(255d - 5.1 * i),
 					0,
@@ -95,7 +95,7 @@ namespace VBSample1.Aspose.Flash.Demos
 			for (int i = 2; i <= 50; i += 1)
 			{
 				placeObject = new PlaceObject2(0, 1);
-				placeObject.CharacterType = PlaceType.Move;
+				placeObject.CharacterType = PlaceType.Modify;
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
 					0,
 					(int)Math.Round((double)(i * 5.1f)),
@@ -114,7 +114,7 @@ namespace VBSample1.Aspose.Flash.Demos
 			for (int i = 2; i <= 50; i += 1)
 			{
 				placeObject = new PlaceObject2(0, 1);
-				placeObject.CharacterType = PlaceType.Move;
+				placeObject.CharacterType = PlaceType.Modify;
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
 					(int)Math.Round((double)(i * 5.1f)),
 					(int)Math.Round(255d - 5.1 * i),

@@ -55,14 +55,14 @@ namespace VBSample2.Aspose.Flash.Demos
 
             DefineSprite heart1 = new DefineSprite(File.NewIdentifier());
             PlaceObject2 po = new PlaceObject2(ds.ShapeId, 1);
-            po.CharacterType = PlaceType.NEW;
+            po.CharacterType = PlaceType.New;
             po.TransformMatrix = new Matrix();
             heart1.Add(po);
             heart1.Add(new ShowFrame());
             File.Add(heart1);
 
             po = new PlaceObject2(heart1.SpriteId, 1);
-            po.CharacterType = PlaceType.NEW;
+            po.CharacterType = PlaceType.New;
 
             Matrix m = new Matrix(500, 500);
 
@@ -73,7 +73,7 @@ namespace VBSample2.Aspose.Flash.Demos
             for (int j = 1; j <= 25; j++)
             {
                 po = new PlaceObject2(0, 1);
-                po.CharacterType = PlaceType.UPDATE;
+                po.CharacterType = PlaceType.Modify;
                 m = new Matrix(500 + 120 * j, 500);
                 po.TransformMatrix = m;
                 po.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 255, 0, (int)Math.Round(j * 10.2), 0);
@@ -84,7 +84,7 @@ namespace VBSample2.Aspose.Flash.Demos
             for (int j = 1; j <= 25; j++)
             {
                 po = new PlaceObject2(0, 1);
-                po.CharacterType = PlaceType.UPDATE;
+                po.CharacterType = PlaceType.Modify;
                 m = new Matrix(3500, 500 + 120 * j);
                 po.TransformMatrix = m;
                 po.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 255, (int)System.Math.Round(j * 10.2), 255, 0);
@@ -95,7 +95,7 @@ namespace VBSample2.Aspose.Flash.Demos
             for (int j = 1; j <= 25; j++)
             {
                 po = new PlaceObject2(0, 1);
-                po.CharacterType = PlaceType.UPDATE;
+                po.CharacterType = PlaceType.Modify;
                 m = new Matrix(3500 - 120 * j, 3500);
                 po.TransformMatrix = m;
                 po.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 255, 255, (int)Math.Round(255 - j * 10.2), 0);
@@ -106,7 +106,7 @@ namespace VBSample2.Aspose.Flash.Demos
             for (int j = 1; j <= 25; j++)
             {
                 po = new PlaceObject2(0, 1);
-                po.CharacterType = PlaceType.UPDATE;
+                po.CharacterType = PlaceType.Modify;
                 m = new Matrix(500, 3500 - 120 * j);
                 po.TransformMatrix = m;
                 po.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 255, (int)System.Math.Round(255 - j * 10.2), 0, 0);

@@ -63,7 +63,7 @@ namespace Sample4
 			
 			//Add shape to DefineSprite (not sprite and not MovieClip)
 			PlaceObject2 placeObject2 = new PlaceObject2(defineShape.ShapeId, 1);
-			placeObject2.CharacterType = PlaceType.NewElement;
+			placeObject2.CharacterType = PlaceType.New;
 			placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix();
 			defineSprite.Add(placeObject2);
 			defineSprite.Add(new ShowFrame());
@@ -73,7 +73,7 @@ namespace Sample4
 			//Add DefineSprite (not sprite and not MovieClip) to a FlashContainer
 			//We add 1 Clip to the FlashContainer
 			placeObject2 = new PlaceObject2(defineSprite.SpriteId, 1);
-			placeObject2.CharacterType = PlaceType.NewElement;
+			placeObject2.CharacterType = PlaceType.New;
 			Aspose.Flash.Basic.Matrix Matrix1 = new Aspose.Flash.Basic.Matrix(2000, 2000);
 			placeObject2.TransformMatrix = Matrix1;
 			container.Add(placeObject2);
@@ -87,7 +87,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				
 				//This is not new instance, but reference to old 
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					(int)(255 - 255d/50 * i), 0, (int)(255f/50 * i), 0);
 
@@ -107,7 +107,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				
 				//This is not new instance, but reference to old 
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					0, (int)(255f/50 * i), (int)(255 - 255d/50 * i), 0);
 
@@ -127,7 +127,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				
 				//This is not new instance, but reference to old 
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					(int)(255f/50 * i), (int)(255 - 255d/50 * i), 0, 0);
 
@@ -183,7 +183,7 @@ namespace Sample4
 			//Add shape to DefineSprite (not sprite and not MovieClip)
 			PlaceObject2 placeObject2 = new PlaceObject2(defineShape.ShapeId, 1);
 			
-			placeObject2.CharacterType = PlaceType.NewElement;
+			placeObject2.CharacterType = PlaceType.New;
 			placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix();
 			defineSprite.Add(placeObject2);
 			defineSprite.Add(new ShowFrame());
@@ -193,7 +193,7 @@ namespace Sample4
 			//Add DefineSprite (not sprite and not MovieClip) to a FlashContainer
 			//We add 1 Clip to the FlashContainer
 			placeObject2 = new PlaceObject2(defineSprite.SpriteId, 1);
-			placeObject2.CharacterType = PlaceType.NewElement;
+			placeObject2.CharacterType = PlaceType.New;
 			Aspose.Flash.Basic.Matrix Matrix1 = new Aspose.Flash.Basic.Matrix(500, 500);
 			placeObject2.TransformMatrix = Matrix1;
 			container.Add(placeObject2);
@@ -205,7 +205,7 @@ namespace Sample4
 			{
 				//refer to DisplayList.PlaceObject2 + suppose CharacterId for index = 0
 				placeObject2 = new PlaceObject2(0, 1);
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 
 				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(500 + 120 * i, 500);
 				placeObject2.TransformMatrix = m1;
@@ -223,7 +223,7 @@ namespace Sample4
 			{
 				//refer to DisplayList.PlaceObject2 + suppose CharacterId for index = 0
 				placeObject2 = new PlaceObject2(0, 1);
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 
 				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(3500, 500 + 120 * i);
 				placeObject2.TransformMatrix = m1;
@@ -241,7 +241,7 @@ namespace Sample4
 			{
 				//refer to DisplayList.PlaceObject2 + suppose CharacterId for index = 0
 				placeObject2 = new PlaceObject2(0, 1);
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 
 				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(3500 - 120 * i, 3500);
 				placeObject2.TransformMatrix = m1;
@@ -259,7 +259,7 @@ namespace Sample4
 			{
 				//refer to DisplayList.PlaceObject2 + suppose CharacterId for index = 0
 				placeObject2 = new PlaceObject2(0, 1);
-				placeObject2.CharacterType = PlaceType.Reference;
+				placeObject2.CharacterType = PlaceType.Modify;
 		
 				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(500, 3500 - 120 * i);
 				placeObject2.TransformMatrix = m1;
