@@ -41,7 +41,7 @@ namespace VBSample2.Aspose.Flash.Demos
             System.Collections.ArrayList FillStyles = new System.Collections.ArrayList();
             FillStyles.Add(sf);
 
-            System.Collections.ArrayList lfsa = new System.Collections.ArrayList();
+            System.Collections.ArrayList lineStyles = new System.Collections.ArrayList();
             Shape shp = new Shape();
             StyleChangeRecord scr = new StyleChangeRecord(500, -500);
             scr.AltFillStyle = 1;
@@ -50,18 +50,18 @@ namespace VBSample2.Aspose.Flash.Demos
             shp.Add(new StraightEdgeRecord(-1000, 0));
             shp.Add(new StraightEdgeRecord(0, -1000));
             shp.Add(new StraightEdgeRecord(1000, 0));
-            DefineShape ds = new DefineShape(File.NewIdentifier(), new Rect(-500, -500, 500, 500), FillStyles, lfsa, shp);
+            DefineShape ds = new DefineShape(File.NewIdentifier(), new Rect(-500, -500, 500, 500), FillStyles, lineStyles, shp);
             File.Add(ds);
 
-            DefineSprite heart1 = new DefineSprite(File.NewIdentifier());
+            DefineSprite squareSprite = new DefineSprite(File.NewIdentifier());
             PlaceObject2 po = new PlaceObject2(ds.ShapeId, 1);
             po.CharacterType = PlaceType.New;
             po.TransformMatrix = new Matrix();
-            heart1.Add(po);
-            heart1.Add(new ShowFrame());
-            File.Add(heart1);
+            squareSprite.Add(po);
+            squareSprite.Add(new ShowFrame());
+            File.Add(squareSprite);
 
-            po = new PlaceObject2(heart1.SpriteId, 1);
+            po = new PlaceObject2(squareSprite.SpriteId, 1);
             po.CharacterType = PlaceType.New;
 
             Matrix m = new Matrix(500, 500);
