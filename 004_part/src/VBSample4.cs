@@ -36,10 +36,10 @@ namespace VBSample4.Aspose.Flash.Demos
             file.Add(backgroundColor);
 
             // create shape
-            ArrayList fillStyles, fillStyleList;
-            fillStyleList = new ArrayList();
-            fillStyleList.Add(new SolidFill(new RGB(255, 0, 0, 255)));
+            ArrayList fillStyles, lineStyles;
             fillStyles = new ArrayList();
+            fillStyles.Add(new SolidFill(new RGB(255, 0, 0, 255)));
+            lineStyles = new ArrayList();
             Shape shape = new Shape();
             StyleChangeRecord styleChangeRecord;
             styleChangeRecord = new StyleChangeRecord(-1000, -1000);
@@ -52,7 +52,7 @@ namespace VBSample4.Aspose.Flash.Demos
             DefineShape defineShape;
             defineShape = new DefineShape(file.NewIdentifier(),
                 new Rect(-1000, -1000, 1000, 1000),
-                fillStyleList, fillStyles, shape);
+                fillStyles, lineStyles, shape);
             file.Add(defineShape);
 
             // add sprite
@@ -136,10 +136,10 @@ namespace VBSample4.Aspose.Flash.Demos
             file.Add(backgroundColor);
 
             // create shape
-            ArrayList fillStyles, fillStyleList;
-            fillStyleList = new ArrayList();
-            fillStyleList.Add(new SolidFill(new RGB(255, 0, 0, 255)));
+            ArrayList fillStyles, lineStyles;
             fillStyles = new ArrayList();
+            fillStyles.Add(new SolidFill(new RGB(255, 0, 0, 255)));
+            lineStyles = new ArrayList();
             Shape shape = new Shape();
             StyleChangeRecord styleChangeRecord;
             styleChangeRecord = new StyleChangeRecord(500, -500);
@@ -151,8 +151,8 @@ namespace VBSample4.Aspose.Flash.Demos
             shape.Add(new StraightEdgeRecord(1000, 0));
             DefineShape defineShape;
             defineShape = new DefineShape(file.NewIdentifier(),
-                new Rect(-500, -500, 500, 500), fillStyleList,
-                fillStyles, shape);
+                new Rect(-500, -500, 500, 500), fillStyles,
+                lineStyles, shape);
             file.Add(defineShape);
 
             // add sprite
