@@ -80,7 +80,7 @@ namespace VBSample1.Aspose.Flash.Demos
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
 					(int)Math.Round(255d - 5.1 * i),
 					0,
-					(int)Math.Round((double)(i * 5.1f)),
+					(int)Math.Round(i * 5.1f),
 					0);
 				placeObject.ColorTransform = colorTransform;
 
@@ -98,7 +98,7 @@ namespace VBSample1.Aspose.Flash.Demos
 				placeObject.CharacterType = PlaceType.Modify;
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
 					0,
-					(int)Math.Round((double)(i * 5.1f)),
+					(int)Math.Round(i * 5.1f),
 					(int)Math.Round(255d - 5.1 * i),
 					0);
 				placeObject.ColorTransform = colorTransform;
@@ -116,7 +116,7 @@ namespace VBSample1.Aspose.Flash.Demos
 				placeObject = new PlaceObject2(0, 1);
 				placeObject.CharacterType = PlaceType.Modify;
 				CXForm colorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1.0f,
-					(int)Math.Round((double)(i * 5.1f)),
+					(int)Math.Round(i * 5.1f),
 					(int)Math.Round(255d - 5.1 * i),
 					0,
 					0);
