@@ -74,8 +74,7 @@ namespace Sample4
 			//We add 1 Clip to the FlashContainer
 			placeObject2 = new PlaceObject2(defineSprite.SpriteId, 1);
 			placeObject2.CharacterType = PlaceType.New;
-			Aspose.Flash.Basic.Matrix Matrix1 = new Aspose.Flash.Basic.Matrix(2000, 2000);
-			placeObject2.TransformMatrix = Matrix1;
+			placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(2000, 2000);
 			container.Add(placeObject2);
 			container.Add(new ShowFrame());
 			
@@ -194,8 +193,7 @@ namespace Sample4
 			//We add 1 Clip to the FlashContainer
 			placeObject2 = new PlaceObject2(defineSprite.SpriteId, 1);
 			placeObject2.CharacterType = PlaceType.New;
-			Aspose.Flash.Basic.Matrix Matrix1 = new Aspose.Flash.Basic.Matrix(500, 500);
-			placeObject2.TransformMatrix = Matrix1;
+			placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(500, 500);
 			container.Add(placeObject2);
 			container.Add(new ShowFrame());
 			
@@ -207,8 +205,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				placeObject2.CharacterType = PlaceType.Modify;
 
-				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(500 + 120 * i, 500);
-				placeObject2.TransformMatrix = m1;
+				placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(500 + 120 * i, 500);
 				
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					255, 0, (int)(255d/25 * i), 0);
@@ -225,8 +222,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				placeObject2.CharacterType = PlaceType.Modify;
 
-				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(3500, 500 + 120 * i);
-				placeObject2.TransformMatrix = m1;
+				placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(3500, 500 + 120 * i);
 				
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					255, (int)(255d/25 * i), 255, 0);
@@ -243,8 +239,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				placeObject2.CharacterType = PlaceType.Modify;
 
-				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(3500 - 120 * i, 3500);
-				placeObject2.TransformMatrix = m1;
+				placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(3500 - 120 * i, 3500);
 				
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					255, 255, 255 - (int)(255d/25 * i), 0);
@@ -261,8 +256,7 @@ namespace Sample4
 				placeObject2 = new PlaceObject2(0, 1);
 				placeObject2.CharacterType = PlaceType.Modify;
 		
-				Aspose.Flash.Basic.Matrix m1 = new Aspose.Flash.Basic.Matrix(500, 3500 - 120 * i);
-				placeObject2.TransformMatrix = m1;
+				placeObject2.TransformMatrix = new Aspose.Flash.Basic.Matrix(500, 3500 - 120 * i);
 				
 				placeObject2.ColorTransform = new CXForm(0.5f, 0.5f, 0.5f, 1f, 
 					255, 255 - (int)(255d/25 * i), 0, 0);
